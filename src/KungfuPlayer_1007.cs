@@ -19,8 +19,7 @@ public class KungfuPlayer_1007 : MMPlayer, ICanTakeDamage, IPlayerController
     #region ParameterSkill
 
     /// <summary>
-    /// Nothing shown ever sets this true, so the landing effect in Update only fires once something
-    /// else sets it.
+    /// Set by a jump from the ground; the landing effect in Update plays once and clears it.
     /// </summary>
     bool isCheckFallFallEffect;
     #region SKILL A
@@ -520,9 +519,8 @@ public class KungfuPlayer_1007 : MMPlayer, ICanTakeDamage, IPlayerController
             Config.AddTagRecursively(a.transform, "AttackEnemy", 21);
         }
         bool isCheck = true;
-        // Direction is read from the main player on GameScreen, not from this object, so an enemy
-        // copy fires by the player's facing.
-        if (GameScreen.Instance._kungfuPlayer.transform.localScale.x < 0)
+        // Bullets fly the way this fighter faces.
+        if (transform.localScale.x < 0)
         {
             isCheck = false;
             v3.x = this.gameObject.transform.position.x - x;
@@ -611,6 +609,7 @@ public class KungfuPlayer_1007 : MMPlayer, ICanTakeDamage, IPlayerController
                 velocity.y = maxJumpVelocity;
                 // A ground jump refills the air jumps; every later air press uses one.
                 numberOfJumpLeft = numberOfJumpMax;
+                isCheckFallFallEffect = true;
                 MM_setJump();
             }
             else

@@ -69,6 +69,7 @@ public class KungfuPlayer_1007_Bullet : MonoBehaviour
         this.boxCollider2D.enabled = true;
         this.obj_role.gameObject.SetActive(true);
         isStartBullet = true;
+        GetComponent<ISetDamage>().SetDamgeSkillType(skillType);
     }
 
     public void OnTriggerEnter2D(Collider2D collision)

@@ -126,8 +126,7 @@ public class MMDamage_1007 : MMDamage, ISetDamage
         }
         else if (_skillType == SkillType.SKILL_Q_4)
         {
-            // Q_4 reads rate slot 2, the same as Q_3.
-            float dame = (damage_Base.Damage * _mmInfoCharacter.infoCharacter.attack_Q.rateDamge[2] * (1f + skillUpdate_percent[0])) + skillUpdate_dame[0];
+            float dame = (damage_Base.Damage * _mmInfoCharacter.infoCharacter.attack_Q.rateDamge[3] * (1f + skillUpdate_percent[0])) + skillUpdate_dame[0];
             damage = new ItemDamage(dame, damage_Base.Armor,
               damage_Base.BreakArmor, damage_Base.BaoKich, damage_Base.KhangBaoKich);
             force = new Vector2(9f, 0f);

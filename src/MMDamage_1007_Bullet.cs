@@ -16,8 +16,9 @@ public class MMDamage_1007_Bullet : MMDamage, ISetDamage
     // Start is called before the first frame update
     void Start()
     {
-        // Only damage is set here; damage_Base is never filled in this class, so SKILL_R_1 scales
-        // whatever the base class holds.
+        // damage_Base holds the stats that SKILL_R_1 scales from.
+        damage_Base = new ItemDamage(_mmInfoCharacter.GetDamage(), _mmInfoCharacter.GetArmor(),
+            _mmInfoCharacter.GetBreakArmor(), _mmInfoCharacter.GetBaoKich(), _mmInfoCharacter.GetKhangBaoKich());
         damage = new ItemDamage(_mmInfoCharacter.GetDamage(), _mmInfoCharacter.GetArmor(),
             _mmInfoCharacter.GetBreakArmor(), _mmInfoCharacter.GetBaoKich(), _mmInfoCharacter.GetKhangBaoKich());
     }
