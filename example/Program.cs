@@ -3,7 +3,6 @@
 using System;
 
 var scene = new DemoScene();
-Console.WriteLine(scene.Status());
 string line;
 while ((line = Console.ReadLine()) != null)
 {

@@ -25,7 +25,6 @@ namespace UnityEngine
 
         public override bool Equals(object other) => other is Vector2 v && this == v;
         public override int GetHashCode() => HashCode.Combine(x, y);
-        public override string ToString() => $"({x:0.00}, {y:0.00})";
     }
 
     public struct Vector3
@@ -51,7 +50,7 @@ namespace UnityEngine
     /// <summary>Keeps the Euler angles it was made from; nothing here turns anything.</summary>
     public struct Quaternion
     {
-        public Vector3 eulerAngles;
+        internal Vector3 eulerAngles;
 
         public static Quaternion identity => new Quaternion();
         public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };

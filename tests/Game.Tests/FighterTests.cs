@@ -36,6 +36,8 @@ public class FighterTests
         s.Run("frames 10");
         Assert.Equal(3f, s.player.transform.position.x, 3);
         s.Run("Buttons SetPressRunLeft");
+        // The run state's callback takes the held direction.
+        s.Run("Player MM_SetStartSkill RUN");
         s.Run("frames 50");
         s.Run("Buttons SetReleaseRun");
         s.Run("frames 10");
@@ -163,6 +165,7 @@ public class FighterTests
         s.Run("Buttons SetPressSkill SKILL_R");
         Assert.Equal(MMPlayer_Animation.Player_Animator.ANIMATOR_IDLE, s.player.animtorState);
         s.Run("Buttons AddPoint_R 30");
+        Assert.Equal(20, ButtonController.Instance.point_R);
         s.Run("Buttons SetPressSkill SKILL_R");
         Assert.Equal(MMPlayer_Animation.Player_Animator.ANIMATOR_ATTACK_R, s.player.animtorState);
         Assert.Equal(0, ButtonController.Instance.point_R);
@@ -198,6 +201,10 @@ public class FighterTests
     public void FDashesAtFifteenTimesRunSpeedUntilReset()
     {
         DemoScene s = StartScene();
+        s.Run("Buttons SetDisableSkill_Jumping");
+        s.Run("Buttons SetPressSkill SKILL_F");
+        Assert.Equal(MMPlayer_Animation.Player_Animator.ANIMATOR_IDLE, s.player.animtorState);
+        s.Run("Buttons SetEnableSkill_Jumping");
         s.Run("Buttons SetPressSkill SKILL_F");
         Assert.Equal(MMPlayer_Animation.Player_Animator.ANIMATOR_ATTACK_F, s.player.animtorState);
         s.Run("Player setAttack_F_setSpeedX");
