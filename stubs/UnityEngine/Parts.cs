@@ -91,7 +91,6 @@ namespace UnityEngine
 
         static LayerMask()
         {
-            layers[0] = "Default";
             layers[8] = "Player";
             layers[9] = "Enemy";
             layers[10] = "Platform";

@@ -27,7 +27,9 @@ public class HitTests
     {
         DemoScene s = CloseScene();
         s.player.mmInfoTalent.sub_Percent_Damage_Boss = 10;
+        s.gameScreen.isShowEffect_Effup_Player = true;
         EnemyStrikes(s);
+        Assert.Single(s.gameScreen.EffectTransform.Cast<Transform>(), t => t.GetComponent<Effup_Effup>() != null);
         // 80 against armor 20 - 5: ceil(80 * 100 / 115) = 70; the boss cut of 10% leaves 63.
         Assert.Equal(937, s.player.mmHpPlayer.GetHP());
         Assert.Equal(63, s.gameScreen.EffectTransform.Cast<Transform>().Single(t => t.GetComponent<SubHPEffect>() != null).GetComponent<SubHPEffect>().subHP);
@@ -39,6 +41,9 @@ public class HitTests
         EnemyStrikes(s);
         Assert.Equal(874, s.player.mmHpPlayer.GetHP());
         Assert.Equal(Vector2.zero, s.player.input);
+        // The hit numbers and effects remove themselves.
+        s.Run("frames 60");
+        Assert.Empty(s.gameScreen.EffectTransform);
     }
 
     [Fact]
