@@ -168,7 +168,7 @@ public class MMPlayer_Animation : MonoBehaviour
     /// The state of the family a skill step belongs to: RUN runs, SKILL_JUMP_* attack in the air,
     /// and SKILL_X or SKILL_X_n is ANIMATOR_ATTACK_X.
     /// </summary>
-    public static Player_Animator GetSkillState(SkillType _skillType)
+    protected static Player_Animator GetSkillState(SkillType _skillType)
     {
         string name = _skillType.ToString();
         if (_skillType == SkillType.RUN)

@@ -47,13 +47,11 @@ namespace UnityEngine
         public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
-    /// <summary>Keeps the Euler angles it was made from; nothing here turns anything.</summary>
+    /// <summary>A rotation that nothing here reads: there is no renderer to turn anything.</summary>
     public struct Quaternion
     {
-        internal Vector3 eulerAngles;
-
         public static Quaternion identity => new Quaternion();
-        public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
+        public static Quaternion Euler(float x, float y, float z) => new Quaternion();
     }
 
     public static class Mathf
