@@ -24,21 +24,16 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: trigger contacts, Start before a script's first Update, Update, due Invoke
-        /// calls and delayed Destroy, then LateUpdate. Inactive objects and disabled scripts are
-        /// skipped.
+        /// One frame: Start before a script's first frame, trigger contacts, Start for scripts that
+        /// the contacts brought, Update, due Invoke calls and delayed Destroy, then LateUpdate.
+        /// Inactive objects and disabled scripts are skipped.
         /// </summary>
         public static void Tick()
         {
             now += Time.deltaTime;
+            StartScripts();
             Contacts();
-            List<MonoBehaviour> live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components)
-                .OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
-            foreach (MonoBehaviour b in live.Where(b => !b.started))
-            {
-                b.started = true;
-                b.Send("Start", new object[0]);
-            }
+            List<MonoBehaviour> live = StartScripts();
             Send(live, "Update");
             foreach (var timer in timers.Where(t => t.time <= now).ToList())
             {
@@ -49,6 +44,19 @@ namespace UnityEngine
                 }
             }
             Send(live, "LateUpdate");
+        }
+
+        /// <summary>Start for each live script that has not had it; returns the live scripts.</summary>
+        static List<MonoBehaviour> StartScripts()
+        {
+            List<MonoBehaviour> live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components)
+                .OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+            foreach (MonoBehaviour b in live.Where(b => !b.started))
+            {
+                b.started = true;
+                b.Send("Start", new object[0]);
+            }
+            return live;
         }
 
         static void Send(List<MonoBehaviour> live, string message)
@@ -85,6 +93,16 @@ namespace UnityEngine
         internal static IEnumerable<Collider2D> Colliders()
         {
             return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider2D>().Where(c => c.enabled);
+        }
+
+        /// <summary>
+        /// Contacts of a collider that is switched off end at once, so an overlap once it is on
+        /// again is a new contact.
+        /// </summary>
+        internal static void EndContacts()
+        {
+            HashSet<Collider2D> on = Colliders().ToHashSet();
+            touching.RemoveWhere(pair => !on.Contains(pair.Item1) || !on.Contains(pair.Item2));
         }
 
         /// <summary>Two colliders whose boxes begin to overlap both get OnTriggerEnter2D.</summary>

@@ -120,6 +120,7 @@ namespace UnityEngine
         {
             activeSelf = value;
             Engine.Awaken(this);
+            Engine.EndContacts();
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();

@@ -73,6 +73,29 @@ public class HitTests
     }
 
     [Fact]
+    public void AColliderSwitchedOnHitsAfterItsStartAndAgainWhenSwitchedOffAndOn()
+    {
+        // The projectile's Start takes the player's skill before its first contact.
+        DemoScene s = FighterTests.StartScene();
+        s.player.transform.position = new Vector3(2, 1, 0);
+        s.Run("Player MM_SetStartSkill SKILL_Q_1");
+        s.Run("on Projectile");
+        s.Run("frames 1");
+        // 80 * 1.1 = 88 against armor 20 - 5: ceil(88 * 100 / 115) = 77.
+        Assert.Equal(923, s.player.mmHpPlayer.GetHP());
+
+        // Switched off and on with no frame between, the hit box strikes again.
+        s = CloseScene();
+        s.Run("on EnemyHitBox");
+        s.Run("frames 1");
+        s.Run("off EnemyHitBox");
+        s.Run("Player setIdleState");
+        s.Run("on EnemyHitBox");
+        s.Run("frames 1");
+        Assert.Equal(860, s.player.mmHpPlayer.GetHP());
+    }
+
+    [Fact]
     public void AfterSetIsGodHitsAreIgnoredForTwoSeconds()
     {
         DemoScene s = CloseScene();
