@@ -3,6 +3,8 @@
 using System;
 
 var scene = new DemoScene();
+// In the engine the scene's first frame has run before a press or an animation event reaches a script.
+scene.Run("frames 1");
 string line;
 while ((line = Console.ReadLine()) != null)
 {

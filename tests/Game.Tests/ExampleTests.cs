@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Xunit;
 
 /// <summary>A typed session through the example's commands.</summary>
@@ -17,5 +19,18 @@ public class ExampleTests
         Assert.Contains("distance 3.00", status);
         Assert.Contains("sounds [click,fallDown]", status);
         Assert.Contains("popup none", status);
+    }
+
+    [Fact]
+    public void TheStartStepsTheFirstFrameSoTheFirstTypedPressWorks()
+    {
+        var output = new StringWriter();
+        Console.SetIn(new StringReader("Buttons SetPressRunRight\nframes 20\n"));
+        Console.SetOut(output);
+        typeof(DemoScene).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+        string[] lines = output.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries);
+        Assert.Equal(2, lines.Length);
+        Assert.StartsWith("Player (-2.00, 1.00, 0.00) ANIMATOR_RUN hp 1000", lines[0]);
+        Assert.StartsWith("Player (0.00, 1.00, 0.00) ANIMATOR_RUN", lines[1]);
     }
 }
