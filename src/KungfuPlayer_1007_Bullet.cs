@@ -9,7 +9,7 @@ public class KungfuPlayer_1007_Bullet : MonoBehaviour
     public GameObject hit_Effect_Prefab;
     public SpriteRenderer obj_role;
     private SkillType skillType;
-    float ratateZ;
+    float rotateZ;
     float speed;
     float timeDelayStart;
     BoxCollider2D boxCollider2D;
@@ -34,8 +34,8 @@ public class KungfuPlayer_1007_Bullet : MonoBehaviour
             Vector3 pos = gameObject.transform.position;
             // Speed is added per frame with no deltaTime, so the travel distance per second
             // depends on the frame rate.
-            pos.x += Mathf.Cos(Mathf.Deg2Rad * ratateZ) * speed;
-            pos.y += Mathf.Sin(Mathf.Deg2Rad * ratateZ) * speed;
+            pos.x += Mathf.Cos(Mathf.Deg2Rad * rotateZ) * speed;
+            pos.y += Mathf.Sin(Mathf.Deg2Rad * rotateZ) * speed;
             gameObject.transform.position = pos;
         }
 
@@ -45,15 +45,15 @@ public class KungfuPlayer_1007_Bullet : MonoBehaviour
     {
         isFaceRight = _isFaceRight;
         skillType = _skillType;
-        ratateZ = _rotateZ;
+        rotateZ = _rotateZ;
         if (!_isFaceRight)
         {
             // Mirrors the angle for a left-facing shooter, e.g. 30 degrees becomes -210, which
             // points up and to the left, so a flipped shooter fires the same arc backwards.
-            ratateZ = -180 - _rotateZ;
+            rotateZ = -180 - _rotateZ;
         }
         speed = _speed;
-        gameObject.transform.rotation = Quaternion.Euler(0, 0, ratateZ);
+        gameObject.transform.rotation = Quaternion.Euler(0, 0, rotateZ);
         // Collider and sprite stay off until BulletStart, so nothing is hit or drawn during the
         // start delay.
         this.boxCollider2D.enabled = false;
@@ -89,13 +89,13 @@ public class KungfuPlayer_1007_Bullet : MonoBehaviour
         pos.z = 100;
         // Places the hit effect at the front tip of the box, half its width along the flight
         // angle.
-        pos.x = gameObject.transform.position.x + (this.boxCollider2D.size.x / 2) * Mathf.Cos(Mathf.Deg2Rad * ratateZ);
+        pos.x = gameObject.transform.position.x + (this.boxCollider2D.size.x / 2) * Mathf.Cos(Mathf.Deg2Rad * rotateZ);
         if (!isFaceRight)
         {
-            pos.x = gameObject.transform.position.x + (this.boxCollider2D.size.x / 2) * Mathf.Cos(Mathf.Deg2Rad * ratateZ);
+            pos.x = gameObject.transform.position.x + (this.boxCollider2D.size.x / 2) * Mathf.Cos(Mathf.Deg2Rad * rotateZ);
         }
-        pos.y = gameObject.transform.position.y + (this.boxCollider2D.size.x / 2) * Mathf.Sin(Mathf.Deg2Rad * ratateZ);
-        GameObject obj_effect = (GameObject)Instantiate(hit_Effect_Prefab, Vector3.zero, Quaternion.identity);
+        pos.y = gameObject.transform.position.y + (this.boxCollider2D.size.x / 2) * Mathf.Sin(Mathf.Deg2Rad * rotateZ);
+        GameObject obj_effect = Instantiate(hit_Effect_Prefab, Vector3.zero, Quaternion.identity);
         if (this.transform.tag.Equals("AttackEnemy"))
         {
             // Effects from enemy bullets are retagged so they count as enemy attacks.
