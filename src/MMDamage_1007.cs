@@ -56,7 +56,7 @@ public class MMDamage_1007 : MMDamage, ISetDamage
             }
             // The percent is turned into a fraction, e.g. 5 percent at level 3 gives 0.15, which
             // later multiplies damage by 1.15.
-            skillUpdate_percent[i] = (_percent * (float)level) * 0.01f;
+            skillUpdate_percent[i] = (_percent * level) * 0.01f;
 
             float _dameMax = _CharacterSkillUpdate.listSkill[i].dameMax;
             float _dame = _CharacterSkillUpdate.listSkill[i].dame;
@@ -65,7 +65,7 @@ public class MMDamage_1007 : MMDamage, ISetDamage
                 _dame = _dameMax;
             }
             // Flat bonus, e.g. dame 10 at level 3 adds 30 to the skill damage.
-            skillUpdate_dame[i] = (_dame * (float)level);
+            skillUpdate_dame[i] = (_dame * level);
         }
         Debug.Log(skillUpdate_percent);
     }

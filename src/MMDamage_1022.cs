@@ -49,7 +49,7 @@ public class MMDamage_1022 : MMDamage, ISetDamage
                 _percent = _percentMax;
             }
             // Turns percent into a fraction, e.g. 4 at level 5 gives 0.2.
-            skillUpdate_percent[i] = (_percent * (float)level) * 0.01f;
+            skillUpdate_percent[i] = (_percent * level) * 0.01f;
 
             float _dameMax = _CharacterSkillUpdate.listSkill[i].dameMax;
             float _dame = _CharacterSkillUpdate.listSkill[i].dame;
@@ -57,7 +57,7 @@ public class MMDamage_1022 : MMDamage, ISetDamage
             {
                 _dame = _dameMax;
             }
-            skillUpdate_dame[i] = (_dame * (float)level);
+            skillUpdate_dame[i] = (_dame * level);
         }
         Debug.Log(skillUpdate_percent);
 
