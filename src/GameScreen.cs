@@ -50,11 +50,11 @@ public class GameScreen : MonoBehaviour
 
     void AddEffectAtPlayerFeet(GameObject _effectPrefab)
     {
-        GameObject a = Instantiate(_effectPrefab, Vector3.zero, Quaternion.identity);
-        a.transform.parent = EffectTransform;
+        GameObject effect = Instantiate(_effectPrefab, Vector3.zero, Quaternion.identity);
+        effect.transform.parent = EffectTransform;
         Vector3 feet = _kungfuPlayer.transform.position;
         feet.y -= _kungfuPlayer.GetComponent<BoxCollider2D>().size.y / 2;
-        a.transform.localPosition = feet;
+        effect.transform.localPosition = feet;
     }
 
     public void SetShakeCamera()

@@ -228,19 +228,19 @@ public class KungfuPlayer_1007 : MMPlayer, ICanTakeDamage, IPlayerController
     }
     private void AddAttackA7_Effect()
     {
-        T_1007_airA7 a = Instantiate(t_1007_airA7Prefab, Vector3.zero, Quaternion.identity);
-        a.gameObject.transform.parent = GameScreen.Instance.EffectTransform;
+        T_1007_airA7 airA7Effect = Instantiate(t_1007_airA7Prefab, Vector3.zero, Quaternion.identity);
+        airA7Effect.gameObject.transform.parent = GameScreen.Instance.EffectTransform;
         if (transform.localScale.x > 0)
         {
             // The effect is placed just behind the player, mirrored by facing. z = 399 fixes its
             // draw depth among the effects.
-            a.gameObject.transform.localPosition = new Vector3(-0.488f + this.gameObject.transform.localPosition.x, -0.2f + this.transform.localPosition.y, 399);
-            a.gameObject.transform.localScale = new Vector3(1, 1, 1);
+            airA7Effect.gameObject.transform.localPosition = new Vector3(-0.488f + this.gameObject.transform.localPosition.x, -0.2f + this.transform.localPosition.y, 399);
+            airA7Effect.gameObject.transform.localScale = new Vector3(1, 1, 1);
         }
         else
         {
-            a.gameObject.transform.localPosition = new Vector3(0.488f + this.gameObject.transform.localPosition.x, -0.2f + this.transform.localPosition.y, 399);
-            a.gameObject.transform.localScale = new Vector3(-1, 1, 1);
+            airA7Effect.gameObject.transform.localPosition = new Vector3(0.488f + this.gameObject.transform.localPosition.x, -0.2f + this.transform.localPosition.y, 399);
+            airA7Effect.gameObject.transform.localScale = new Vector3(-1, 1, 1);
         }
     }
     public void setCheckNextCombo_Jump()
@@ -498,42 +498,42 @@ public class KungfuPlayer_1007 : MMPlayer, ICanTakeDamage, IPlayerController
         v3.z = 415;
         float x = UnityEngine.Random.Range(0, 0.3f);
         float y = UnityEngine.Random.Range(0, 0.55f);
-        float angel = UnityEngine.Random.Range(-30f, -20f);
+        float angle = UnityEngine.Random.Range(-30f, -20f);
         // Index 0 spawns higher and steeper (-40 to -30 degrees) than index 1 (-30 to -20), giving
         // two separate streams.
         if (index == 0)
         {
             x = UnityEngine.Random.Range(-0.15f, 0.15f);
             y = UnityEngine.Random.Range(0.5f, 0.9f);
-            angel = UnityEngine.Random.Range(-40f, -30f);
+            angle = UnityEngine.Random.Range(-40f, -30f);
         }
         v3.x = this.gameObject.transform.position.x + x;
         v3.y = this.gameObject.transform.position.y + y;
         // The int overload of Random.Range excludes its upper bound, so this picks 0, 1 or 2; the
         // prefab list needs at least three entries.
         int indexBullet = UnityEngine.Random.Range(0, 3);
-        KungfuPlayer_1007_Bullet a = Instantiate(list_Bullet_1007_Prefabs[indexBullet], Vector3.zero, Quaternion.identity);
+        KungfuPlayer_1007_Bullet bullet = Instantiate(list_Bullet_1007_Prefabs[indexBullet], Vector3.zero, Quaternion.identity);
         // When this fighter is an enemy, its bullets are retagged so they hit the other side.
         if (this.transform.tag.Equals("Enemy"))
         {
-            Config.AddTagRecursively(a.transform, "AttackEnemy", 21);
+            Config.AddTagRecursively(bullet.transform, "AttackEnemy", 21);
         }
-        bool isCheck = true;
+        bool isFaceRight = true;
         // Bullets fly the way this fighter faces.
         if (transform.localScale.x < 0)
         {
-            isCheck = false;
+            isFaceRight = false;
             v3.x = this.gameObject.transform.position.x - x;
         }
 
         // Example: indexTime 0 waits 0.05 s and indexTime 24 waits 2.45 s.
         float timeDelayStart = indexTime * 0.1f + 0.05f;
         Debug.Log("timeDelayStart" + timeDelayStart);
-        a.SetInitInfoBullet(SkillType.SKILL_R_1, isCheck, angel, 0.6f, timeDelayStart);
+        bullet.SetInitInfoBullet(SkillType.SKILL_R_1, isFaceRight, angle, 0.6f, timeDelayStart);
         // The position is set after parenting, so v3, built from world coordinates, is applied as
         // a local position under EffectTransform.
-        a.gameObject.transform.parent = GameScreen.Instance.EffectTransform;
-        a.gameObject.transform.localPosition = v3;
+        bullet.gameObject.transform.parent = GameScreen.Instance.EffectTransform;
+        bullet.gameObject.transform.localPosition = v3;
     }
 
     public void setAttack_W()
@@ -775,16 +775,16 @@ public class KungfuPlayer_1007 : MMPlayer, ICanTakeDamage, IPlayerController
         MM_setBeAttack();
         // Base damage first, then a talent percentage cut, rounded up. Example: 100 damage with a
         // 15% cut gives ceil(85) = 85; any positive damage stays at least 1.
-        var hint = ConfigGame.GetDamageAttack_Character_Player(_skillType, _attackDamge, GetComponent<MMDamage>().damage, _attackObject, this.gameObject);
+        var resultDamage = ConfigGame.GetDamageAttack_Character_Player(_skillType, _attackDamge, GetComponent<MMDamage>().damage, _attackObject, this.gameObject);
         if (_attackObject.GetIsBoss())
         {
             float sub = mmInfoTalent.GetSub_Percent_Damage_Boss();
-            hint.damage = Mathf.CeilToInt(hint.damage * (1 - sub / 100));
+            resultDamage.damage = Mathf.CeilToInt(resultDamage.damage * (1 - sub / 100));
         }
         else
         {
             float sub = mmInfoTalent.GetSub_Percent_Damage_Enemy();
-            hint.damage = Mathf.CeilToInt(hint.damage * (1 - sub / 100));
+            resultDamage.damage = Mathf.CeilToInt(resultDamage.damage * (1 - sub / 100));
         }
 
         Vector3 v3 = Vector3.zero;
@@ -801,20 +801,19 @@ public class KungfuPlayer_1007 : MMPlayer, ICanTakeDamage, IPlayerController
         }
         v3.x = this.gameObject.transform.localPosition.x + UnityEngine.Random.Range(-size.x / 4, size.x / 4);
         v3.y = this.gameObject.transform.localPosition.y + UnityEngine.Random.Range(-size.y / 2, size.y / 2);
-        SubHPEffect a = Instantiate(Resources.Load("Effect/SubHPEffect_HeroHit", typeof(SubHPEffect)), Vector3.zero, Quaternion.identity) as SubHPEffect;
-        a.gameObject.transform.parent = GameScreen.Instance.EffectTransform;
-        a.gameObject.transform.localPosition = v3;
-        a.InitSubHP(hint.damage);
+        SubHPEffect subHPEffect = Instantiate(Resources.Load("Effect/SubHPEffect_HeroHit", typeof(SubHPEffect)), Vector3.zero, Quaternion.identity) as SubHPEffect;
+        subHPEffect.gameObject.transform.parent = GameScreen.Instance.EffectTransform;
+        subHPEffect.gameObject.transform.localPosition = v3;
+        subHPEffect.InitSubHP(resultDamage.damage);
 
         if (GameScreen.Instance.isShowEffect_Effup_Player)
         {
-            Effup_Effup a1 = Instantiate(Resources.Load("Effup_effup", typeof(Effup_Effup)), Vector3.zero, Quaternion.identity) as Effup_Effup;
-            a1.InitEffup(0);
-            a1.gameObject.transform.parent = GameScreen.Instance.EffectTransform;
-            a1.gameObject.transform.localPosition = new Vector3(this.gameObject.transform.localPosition.x, this.gameObject.transform.localPosition.y, 0);
+            Effup_Effup effup = Instantiate(Resources.Load("Effup_effup", typeof(Effup_Effup)), Vector3.zero, Quaternion.identity) as Effup_Effup;
+            effup.InitEffup(0);
+            effup.gameObject.transform.parent = GameScreen.Instance.EffectTransform;
+            effup.gameObject.transform.localPosition = new Vector3(this.gameObject.transform.localPosition.x, this.gameObject.transform.localPosition.y, 0);
         }
-        mmHpPlayer.SubHP(hint.damage);
-        int a2 = mmInfoCharacter.infoCharacter.addPoint_attack;
+        mmHpPlayer.SubHP(resultDamage.damage);
 
         // Death is checked after HP is taken, so the hit effects still show on the killing blow.
         // The tag decides which side lost.
@@ -831,7 +830,7 @@ public class KungfuPlayer_1007 : MMPlayer, ICanTakeDamage, IPlayerController
         }
 
         // Taking a hit charges the R skill by this character's attack point value.
-        ButtonController.Instance.AddPoint_R(a2);
+        ButtonController.Instance.AddPoint_R(mmInfoCharacter.infoCharacter.addPoint_attack);
 
         // Knockback only applies from idle or run, so a character mid-attack or mid-air takes
         // damage without being pushed.
