@@ -21,7 +21,7 @@ public class KungfuPlayer_1007 : MMPlayer, ICanTakeDamage, IPlayerController
     /// <summary>
     /// Set by a jump from the ground; the landing effect in Update plays once and clears it.
     /// </summary>
-    bool isCheckFallFallEffect;
+    bool isCheckFallDownEffect;
     #region SKILL A
 
     /// <summary>
@@ -79,9 +79,9 @@ public class KungfuPlayer_1007 : MMPlayer, ICanTakeDamage, IPlayerController
 
         // Runs once per landing: the flag is cleared before the effect so the next frame on the
         // ground does not play it again.
-        if (controller.collisions.below && animtorState == MMPlayer_Animation.Player_Animator.ANIMATOR_JUMP && isCheckFallFallEffect)
+        if (controller.collisions.below && animtorState == MMPlayer_Animation.Player_Animator.ANIMATOR_JUMP && isCheckFallDownEffect)
         {
-            isCheckFallFallEffect = false;
+            isCheckFallDownEffect = false;
             SetShowFallDownEffect();
         }
     }
@@ -609,7 +609,7 @@ public class KungfuPlayer_1007 : MMPlayer, ICanTakeDamage, IPlayerController
                 velocity.y = maxJumpVelocity;
                 // A ground jump refills the air jumps; every later air press uses one.
                 numberOfJumpLeft = numberOfJumpMax;
-                isCheckFallFallEffect = true;
+                isCheckFallDownEffect = true;
                 MM_setJump();
             }
             else
